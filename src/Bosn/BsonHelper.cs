@@ -1,0 +1,97 @@
+#region using
+
+using Newtonsoft.Json;
+using Newtonsoft.Json.Bson;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+
+#endregion using
+
+namespace Zalrilia.PC.Common.Bosn
+{
+    /// <summary>
+    ///
+    /// </summary>
+    public class BsonHelper
+    {
+        /// <summary>
+        /// 加载bson本地数据
+        /// </summary>
+        /// <typeparam name="T"></typeparam>
+        /// <param name="filePath"></param>
+        /// <returns></returns>
+        public static List<T> LoadData<T>(string filePath)
+        {
+            List<T> dataList = new List<T>();
+            if (!File.Exists(filePath)) return dataList;
+            try
+            {
+                using (FileStream fs = new FileStream(filePath, FileMode.Open, FileAccess.ReadWrite))
+                using (MemoryStream ms = new MemoryStream())
+                {
+                    ZipHelper.Decompress(fs, ms);
+                    using (BsonReader reader = new BsonReader(ms))
+                    {
+                        reader.ReadRootValueAsArray = true;
+                        JsonSerializer serializer = new JsonSerializer();
+                        dataList = serializer.Deserialize<List<T>>(reader).ToList();
+                    }
+                }
+                return dataList;
+            }
+            catch
+            {
+                return null;
+            }
+        }
+
+        /// <summary>
+        /// 保存数据到本地文件
+        /// </summary>
+        /// <typeparam name="T"></typeparam>
+        /// <param name="filePath"></param>
+        /// <param name="source"></param>
+        /// <param name="comparer"></param>
+        /// <param name="isOverride"></param>
+        public static void SaveData<T>(string filePath, T source, IEqualityComparer<T> comparer, bool isOverride = false)
+        {
+            if (source == null) return;
+            List<T> list = new List<T>() { source };
+            SaveData(filePath, list, comparer, isOverride);
+        }
+
+        public static void SaveData<T>(string filePath, List<T> list, IEqualityComparer<T> comparer, bool isOverride = false)
+        {
+            if (list == null) return;
+            string dirPath = Path.GetDirectoryName(filePath);
+            if (string.IsNullOrWhiteSpace(dirPath)) return;
+            if (!Directory.Exists(dirPath)) Directory.CreateDirectory(dirPath);
+            List<T> resultList;
+            if (isOverride && File.Exists(filePath))
+            {
+                File.Delete(filePath);
+                resultList = list;
+            }
+            else
+            {
+                resultList = LoadData<T>(filePath) ?? new List<T>();
+                resultList = list.Union(resultList, comparer).ToList();
+            }
+            using (FileStream fs = new FileStream(filePath, FileMode.Create, FileAccess.ReadWrite, FileShare.Read))
+            using (MemoryStream ms = new MemoryStream())
+            using (BsonWriter writer = new BsonWriter(ms))
+            {
+                JsonSerializerSettings setting = new JsonSerializerSettings
+                {
+                    NullValueHandling = NullValueHandling.Ignore
+                };
+                JsonSerializer serializer = JsonSerializer.Create(setting);
+                serializer.Formatting = Formatting.None;
+                serializer.Serialize(writer, resultList);
+                ms.Seek(0, SeekOrigin.Begin);
+                ZipHelper.Compress(ms, fs);
+            }
+        }
+    }
+}
