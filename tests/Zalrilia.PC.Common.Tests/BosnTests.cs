@@ -1,0 +1,74 @@
+#region using
+
+using System;
+using System.Collections.Generic;
+using System.IO;
+using Xunit;
+using Zalrilia.PC.Common.Bosn;
+using Zalrilia.PC.Common.Helpers;
+
+#endregion using
+
+namespace Zalrilia.PC.Common.Tests
+{
+    public class BosnTests
+    {
+        private readonly string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+
+        private void Save(bool bson, string file, List<string> names, bool isOverride = false)
+        {
+            if (bson) BsonHelper.SaveData(file, names, FormatHelper.StringEqualityComparer, isOverride);
+            else JsonHelper.SaveData(file, names, FormatHelper.StringEqualityComparer, isOverride);
+        }
+
+        private List<string> Load(bool bson, string file)
+        {
+            return bson ? BsonHelper.LoadData<string>(file) : JsonHelper.LoadData<string>(file);
+        }
+
+        [Theory]
+        [InlineData(true)]
+        [InlineData(false)]
+        public void SaveMergesByComparerAndOverrideReplaces(bool bson)
+        {
+            string file = Path.Combine(dir, "names.dat");
+            Save(bson, file, new List<string> { "Alice", "Bob" });
+            Assert.Equal(new[] { "Alice", "Bob" }, Load(bson, file));
+
+            if (bson) BsonHelper.SaveData(file, "BOB", FormatHelper.StringEqualityComparer);
+            else JsonHelper.SaveData(file, "BOB", FormatHelper.StringEqualityComparer);
+            Assert.Equal(new[] { "BOB", "Alice" }, Load(bson, file));
+
+            Save(bson, file, new List<string> { "Carol" }, true);
+            Assert.Equal(new[] { "Carol" }, Load(bson, file));
+        }
+
+        [Theory]
+        [InlineData(true)]
+        [InlineData(false)]
+        public void LoadMissingOrCorruptFile(bool bson)
+        {
+            Assert.Empty(Load(bson, Path.Combine(dir, "missing.dat")));
+
+            Directory.CreateDirectory(dir);
+            string file = Path.Combine(dir, "corrupt.dat");
+            File.WriteAllText(file, "not data");
+            if (bson) Assert.Null(Load(bson, file));
+            else Assert.Empty(Load(bson, file));
+        }
+
+        [Fact]
+        public void ZipFileRoundTripAndErrors()
+        {
+            Directory.CreateDirectory(dir);
+            string source = Path.Combine(dir, "a.txt"), zipped = Path.Combine(dir, "a.gz"), target = Path.Combine(dir, "b.txt");
+            File.WriteAllText(source, "压缩 content");
+            ZipHelper.Compress(source, zipped);
+            ZipHelper.Decompress(zipped, target);
+            Assert.Equal("压缩 content", File.ReadAllText(target));
+
+            Assert.Throws<FileNotFoundException>(() => ZipHelper.Compress(Path.Combine(dir, "none.txt"), zipped));
+            Assert.Throws<ArgumentNullException>(() => ZipHelper.Compress(null, zipped));
+        }
+    }
+}
