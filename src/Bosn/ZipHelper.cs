@@ -101,7 +101,6 @@ namespace Zalrilia.PC.Common.Bosn
             MemoryStream zippedMemoryStream = new MemoryStream();
             ZipHelper.Compress(sourceMemoryStream, zippedMemoryStream);
             sourceMemoryStream.Close();
-            zippedMemoryStream.Position = 0;
             byte[] buffer = zippedMemoryStream.ToArray();
             zippedMemoryStream.Close();
             return buffer;

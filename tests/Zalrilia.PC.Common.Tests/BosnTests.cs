@@ -11,9 +11,14 @@ using Zalrilia.PC.Common.Helpers;
 
 namespace Zalrilia.PC.Common.Tests
 {
-    public class BosnTests
+    public class BosnTests : IDisposable
     {
         private readonly string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+
+        public void Dispose()
+        {
+            if (Directory.Exists(dir)) Directory.Delete(dir, true);
+        }
 
         private void Save(bool bson, string file, List<string> names, bool isOverride = false)
         {
@@ -69,6 +74,13 @@ namespace Zalrilia.PC.Common.Tests
 
             Assert.Throws<FileNotFoundException>(() => ZipHelper.Compress(Path.Combine(dir, "none.txt"), zipped));
             Assert.Throws<ArgumentNullException>(() => ZipHelper.Compress(null, zipped));
+        }
+
+        [Fact]
+        public void ZipBytesRoundTripAndEmptyArray()
+        {
+            Assert.Equal(new byte[] { 1, 2, 3, 4, 5 }, ZipHelper.Decompress(ZipHelper.Compress(new byte[] { 1, 2, 3, 4, 5 })));
+            Assert.Throws<ArgumentException>(() => ZipHelper.Compress(new byte[0]));
         }
     }
 }
