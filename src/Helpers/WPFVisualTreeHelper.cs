@@ -34,9 +34,7 @@ namespace Zalrilia.PC.Common.Helpers
                 if(obj != null) {
                     return obj;
                 } else {
-                    // Only the first child's subtree is searched; if it holds no T, later siblings
-                    // are never checked, so this is not a full depth-first search.
-                    break;
+                    continue;
                 }
             }
 
