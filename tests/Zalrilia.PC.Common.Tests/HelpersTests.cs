@@ -128,9 +128,9 @@ namespace Zalrilia.PC.Common.Tests
             string error;
             bool sent = MailSendHelper.MailSend("a@example.com;b@example.com", "me@example.com", "secret", "127.0.0.1", port, "Me", "Monthly", "Hello", attachment, out error);
 
-            string session = server.Result;
             Assert.True(sent, error);
             Assert.Equal("", error);
+            string session = server.Result;
             Assert.Contains("RCPT TO:<a@example.com>", session);
             Assert.Contains("RCPT TO:<b@example.com>", session);
             Assert.Contains("Monthly", session);
