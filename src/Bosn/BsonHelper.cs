@@ -75,8 +75,9 @@ namespace Zalrilia.PC.Common.Bosn
             }
             else
             {
-                resultList = LoadData<T>(filePath) ?? new List<T>();
-                resultList = list.Union(resultList, comparer).ToList();
+                resultList = LoadData<T>(filePath);
+                if (resultList == null && new FileInfo(filePath).Length > 0) throw new InvalidDataException("无法读取已有的数据文件, 未保存.");
+                resultList = list.Union(resultList ?? new List<T>(), comparer).ToList();
             }
             using (FileStream fs = new FileStream(filePath, FileMode.Create, FileAccess.ReadWrite, FileShare.Read))
             using (MemoryStream ms = new MemoryStream())

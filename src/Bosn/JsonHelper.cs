@@ -35,7 +35,7 @@ namespace Zalrilia.PC.Common.Bosn
             }
             catch
             {
-                return new List<T>();
+                return null;
             }
         }
 
@@ -68,8 +68,9 @@ namespace Zalrilia.PC.Common.Bosn
             }
             else
             {
-                resultList = LoadData<T>(filePath) ?? new List<T>();
-                resultList = list.Union(resultList, comparer).ToList();
+                resultList = LoadData<T>(filePath);
+                if (resultList == null && new FileInfo(filePath).Length > 0) throw new InvalidDataException("无法读取已有的数据文件, 未保存.");
+                resultList = list.Union(resultList ?? new List<T>(), comparer).ToList();
             }
             string txtData = JsonConvert.SerializeObject(resultList, new JsonSerializerSettings()
             {

@@ -125,9 +125,15 @@ namespace Zalrilia.PC.Common.Bosn
             {
                 FileStream targetFileStream = new FileStream(targetFile, FileMode.Create, FileAccess.ReadWrite, FileShare.Read);
                 FileStream zippedFileStream = new FileStream(zippedFile, FileMode.Open, FileAccess.Read, FileShare.Read);
-                Decompress(zippedFileStream, targetFileStream);
-                targetFileStream.Close();
-                zippedFileStream.Close();
+                try
+                {
+                    Decompress(zippedFileStream, targetFileStream);
+                }
+                finally
+                {
+                    targetFileStream.Close();
+                    zippedFileStream.Close();
+                }
             }
             else
             {

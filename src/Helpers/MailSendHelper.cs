@@ -15,8 +15,10 @@ namespace Zalrilia.PC.Common.Helpers
         {
             Error = "";
             const char spliter = ';';
+            MailMessage mEmail = null;
+            SmtpClient smtp = null;
             try {
-                MailMessage mEmail = new MailMessage();
+                mEmail = new MailMessage();
                 // ToAddress is semicolon separated; a trailing semicolon yields an empty entry
                 // that makes To.Add throw, failing the whole send.
                 foreach(var to in ToAddress.Split(spliter)) {
@@ -41,7 +43,7 @@ namespace Zalrilia.PC.Common.Helpers
                                                                                 
                                                                                 //邮件服务器以及Smtp客户端信息                         //邮件服务器
                 var usercre = new NetworkCredential(Address, Password);         //登陆邮件服务的账户和密码
-                SmtpClient smtp = new SmtpClient();
+                smtp = new SmtpClient();
                 smtp.Credentials = usercre;
                 smtp.Host = Host;
                 smtp.Port = port;
@@ -51,6 +53,10 @@ namespace Zalrilia.PC.Common.Helpers
             } catch(Exception ex) {
                 Error = ex.Message;
                 return false;
+            } finally {
+                // Disposing the message also releases the attachment files
+                smtp?.Dispose();
+                mEmail?.Dispose();
             }
         }
     }

@@ -51,15 +51,16 @@ namespace Zalrilia.PC.Common.Tests
         [Theory]
         [InlineData(true)]
         [InlineData(false)]
-        public void LoadMissingOrCorruptFile(bool bson)
+        public void CorruptFileIsNotOverwrittenBySave(bool bson)
         {
             Assert.Empty(Load(bson, Path.Combine(dir, "missing.dat")));
 
             Directory.CreateDirectory(dir);
             string file = Path.Combine(dir, "corrupt.dat");
             File.WriteAllText(file, "not data");
-            if (bson) Assert.Null(Load(bson, file));
-            else Assert.Empty(Load(bson, file));
+            Assert.Null(Load(bson, file));
+            Assert.Throws<InvalidDataException>(() => Save(bson, file, new List<string> { "Carol" }));
+            Assert.Equal("not data", File.ReadAllText(file));
         }
 
         [Fact]
