@@ -19,12 +19,12 @@ namespace Zalrilia.PC.Common.Helpers
         {
             try
             {
-                byte[] btKey = Encoding.UTF8.GetBytes(sourceString);
+                byte[] sourceBytes = Encoding.UTF8.GetBytes(sourceString);
                 DESCryptoServiceProvider des = new DESCryptoServiceProvider();
                 des.Key = ASCIIEncoding.ASCII.GetBytes(_key);
                 des.IV = ASCIIEncoding.ASCII.GetBytes(_key);
                 ICryptoTransform desEncrypt = des.CreateEncryptor();
-                byte[] result = desEncrypt.TransformFinalBlock(btKey, 0, btKey.Length);
+                byte[] result = desEncrypt.TransformFinalBlock(sourceBytes, 0, sourceBytes.Length);
                 return BitConverter.ToString(result);
             }
             catch (Exception ex)
@@ -48,12 +48,12 @@ namespace Zalrilia.PC.Common.Helpers
                 {
                     data[i] = byte.Parse(sInput[i], System.Globalization.NumberStyles.HexNumber);
                 }
-                DESCryptoServiceProvider DES = new DESCryptoServiceProvider();
-                DES.Key = ASCIIEncoding.ASCII.GetBytes(_key);
-                DES.IV = ASCIIEncoding.ASCII.GetBytes(_key);
+                DESCryptoServiceProvider des = new DESCryptoServiceProvider();
+                des.Key = ASCIIEncoding.ASCII.GetBytes(_key);
+                des.IV = ASCIIEncoding.ASCII.GetBytes(_key);
 
-                ICryptoTransform desencrypt = DES.CreateDecryptor();
-                byte[] result = desencrypt.TransformFinalBlock(data, 0, data.Length);
+                ICryptoTransform desDecrypt = des.CreateDecryptor();
+                byte[] result = desDecrypt.TransformFinalBlock(data, 0, data.Length);
                 return Encoding.UTF8.GetString(result);
             }
             catch (Exception ex)
