@@ -41,15 +41,15 @@ namespace Zalrilia.PC.Common.Helpers
                         RenderingExtension extension = null;
                         if (type.Equals("pdf"))
                         {
-                            extension = ((Report)reportViewer.LocalReport).ListRenderingExtensions().FirstOrDefault(r => r.Name.Equals("PDF"));
+                            extension = reportViewer.LocalReport.ListRenderingExtensions().FirstOrDefault(r => r.Name.Equals("PDF"));
                         }
                         else if (type.Equals("xls"))
                         {
-                            extension = ((Report)reportViewer.LocalReport).ListRenderingExtensions().FirstOrDefault(r => r.Name.Equals("Excel"));
+                            extension = reportViewer.LocalReport.ListRenderingExtensions().FirstOrDefault(r => r.Name.Equals("Excel"));
                         }
                         else if (type.Equals("doc"))
                         {
-                            extension = ((Report)reportViewer.LocalReport).ListRenderingExtensions().FirstOrDefault(r => r.Name.Equals("WORD"));
+                            extension = reportViewer.LocalReport.ListRenderingExtensions().FirstOrDefault(r => r.Name.Equals("WORD"));
                         }
 
                         if (extension != null)

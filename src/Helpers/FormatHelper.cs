@@ -166,8 +166,7 @@ namespace Zalrilia.PC.Common.Helpers
         /// <returns></returns>
         public static DateTime DateTimeFromTimeString(string time, DateTime dateTime)
         {
-            DateTime now = dateTime;
-            return FromTimeString(now, time);
+            return FromTimeString(dateTime, time);
         }
 
         /// <summary>

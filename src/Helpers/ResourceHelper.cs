@@ -22,12 +22,7 @@ namespace Zalrilia.PC.Common.Helpers
             try {
                 // A missing key and a resource of another type both come back as null and cannot
                 // be told apart.
-                var tem = Application.Current.TryFindResource(resourceName) as T;
-
-                if(tem == null)
-                    return null;
-
-                return tem;
+                return Application.Current.TryFindResource(resourceName) as T;
             } catch(Exception) {
                 return null;
             }
