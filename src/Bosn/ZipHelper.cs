@@ -142,7 +142,7 @@ namespace Zalrilia.PC.Common.Bosn
         }
 
         /// <summary>
-        /// 解压缩 zipped为targe
+        /// 解压缩 zipped 为 target
         /// </summary>
         /// <param name="zipped">待解压的流</param>
         /// <param name="target">解压后输出的目标流</param>

@@ -14,14 +14,14 @@ namespace Zalrilia.PC.Common.Helpers
         public static bool MailSend(string ToAddress, string Address, string Password, string Host, int port, string DisplayName, string Title, string Content, string Attachments, out string Error)
         {
             Error = "";
-            const char spliter = ';';
+            const char separator = ';';
             MailMessage mEmail = null;
             SmtpClient smtp = null;
             try {
                 mEmail = new MailMessage();
                 // ToAddress is semicolon separated; a trailing semicolon yields an empty entry
                 // that makes To.Add throw, failing the whole send.
-                foreach(var to in ToAddress.Split(spliter)) {
+                foreach(var to in ToAddress.Split(separator)) {
                     mEmail.To.Add(to);
                 }
                 mEmail.From = new MailAddress(Address, DisplayName, Encoding.UTF8);//发送人地址、名称、编码
@@ -33,7 +33,7 @@ namespace Zalrilia.PC.Common.Helpers
                 // file fails the send.
                 if(!string.IsNullOrWhiteSpace(Attachments)) {
                     //附件
-                    foreach(var att in Attachments.Split(spliter)) {
+                    foreach(var att in Attachments.Split(separator)) {
                         Attachment attachment = new Attachment(att);
                         mEmail.Attachments.Add(attachment);
                     }
@@ -42,9 +42,9 @@ namespace Zalrilia.PC.Common.Helpers
                 mEmail.IsBodyHtml = false;                                      //是否是HTML邮件
                                                                                 
                                                                                 //邮件服务器以及Smtp客户端信息                         //邮件服务器
-                var usercre = new NetworkCredential(Address, Password);         //登陆邮件服务的账户和密码
+                var credential = new NetworkCredential(Address, Password);      //登陆邮件服务的账户和密码
                 smtp = new SmtpClient();
-                smtp.Credentials = usercre;
+                smtp.Credentials = credential;
                 smtp.Host = Host;
                 smtp.Port = port;
                 //发送邮件

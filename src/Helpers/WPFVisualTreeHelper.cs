@@ -57,10 +57,10 @@ namespace Zalrilia.PC.Common.Helpers
             if(parent == null)
                 return null;
 
-            T finded = parent as T;
+            T found = parent as T;
             // Recurses upward until a T or the root is reached; the starting node itself is never
             // returned.
-            return finded ?? FindVisualParent<T>(parent);
+            return found ?? FindVisualParent<T>(parent);
         }
     }
 }
